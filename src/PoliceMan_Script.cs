@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class PoliceMan_Script : MonoBehaviour
+{
+
+    public static bool Police1 =true;
+    public float speedmovetowards;
+
+    GameObject Thiefman;
+    public static bool POLICETHIEF;
+
+  
+
+    // Use this for initialization
+    void Start()
+    {
+        Police1 = true;
+        POLICETHIEF = true;
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Police1 == true)
+        {
+            Thiefman = GameObject.FindGameObjectWithTag("ThiefMan");
+            transform.position = Vector2.MoveTowards(transform.position, Thiefman.transform.position, speedmovetowards * Time.deltaTime);
+
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (POLICETHIEF == true)
+        {
+        if (other.gameObject.tag == "ThiefMan")
+        {
+        OnmouseDown_Script.lockkey=false;
+
+            GameControl_Script.policeamony =false;
+
+            GameControl_Script.Kill = true;
+
+        }
+        }
+    }
+
+}

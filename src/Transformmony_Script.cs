@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class Transformmony_Script : MonoBehaviour 
+{
+
+    public float x;
+    public float y;
+
+
+    public float XRigt;
+    public float XLeft;
+    public float YRight;
+    public float YLeft;
+
+    Vector2 Pos1;
+
+	// Use this for initialization
+	void Start () 
+    {
+
+        x =    Random.Range(XLeft, XRigt);
+        y = Random.Range(YLeft, YRight);
+        Pos1 = new Vector2(x, y);
+        transform.position = Pos1;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	
+	}
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "ThiefMan")
+        {
+
+            Destroy(gameObject);
+        }
+
+    }
+
+
+}
