@@ -394,7 +394,7 @@ namespace UnityEngine
                     Send(hit.transform.gameObject, "OnMouseDown");
             }
 
-            foreach (var behaviour in Behaviours())
+            foreach (var behaviour in Behaviours().Where(b => b.started))
                 Call(behaviour, "Update");
 
             foreach (var routine in routines.ToList())
