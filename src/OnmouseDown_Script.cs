@@ -136,7 +136,7 @@ public class OnmouseDown_Script : MonoBehaviour
 
      if (Coin > HighScore)
         {
-            HighScore += Coin;
+            HighScore = Coin;
             PlayerPrefs.SetInt(highScoreKey, HighScore);
         }
 
