@@ -128,7 +128,7 @@ public static class Scenes
         NewButton("Resume", -1, 0, control.Pause).Resume = true;
         NewButton("BackMenu", 1, 0, control.Pause).BackMenu = true;
 
-        var thief = control.theifmanperson = Thing("Thief", "ThiefMan", 0.39f, -4.45f, true);
+        var thief = Thing("Thief", "ThiefMan", 0.39f, -4.45f, true);
         var script = thief.AddComponent<OnmouseDown_Script>();
         script.audio1 = new[] { Make("CoinSound").AddComponent<AudioSource>(), Make("RunSound").AddComponent<AudioSource>(), Make("PrisonSound").AddComponent<AudioSource>() };
         script.Out = Thing("Out", "Win", -2.5f, 4.5f, false);

@@ -41,13 +41,12 @@ namespace UnityEngine
 
     public struct Vector3
     {
-        public float x, y, z;
+        public float x, y;
 
-        public Vector3(float x, float y, float z = 0)
+        public Vector3(float x, float y)
         {
             this.x = x;
             this.y = y;
-            this.z = z;
         }
 
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
