@@ -48,6 +48,7 @@ public class Button : MonoBehaviour
         var mousePos = uiCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
         RaycastHit2D hit2D = Physics2D.Raycast(mousePos, Vector2.zero);
 
+        State lastState = currState;
         currState = State.Normal;
         if (hit2D.transform == transform)
         {
@@ -59,7 +60,8 @@ public class Button : MonoBehaviour
                  mainObject.SendMessage(functionToCall);
             }
         }
-        UpdateState();
+        if (currState != lastState)
+            UpdateState();
     }
 
     public void UpdateState()
@@ -93,6 +95,7 @@ public class Button : MonoBehaviour
                 break;
             case State.Pressed:
                 spriteRenderer.color = pressedColor;
+                Time.timeScale = 1.0f;
                 StartCoroutine(Restart_Level());
                 break;
         }

@@ -57,7 +57,7 @@ public class GameControl_Script : MonoBehaviour
 
         timeleft += 1.0f * Time.deltaTime;
 
-        if (timeleft >= 100 && keyint == 1)
+        if (timeleft >= 100 && keyint == 1 && !key.activeSelf)
         {
             KeySound.GetComponent<AudioSource>().Play();
             key.SetActive(true);

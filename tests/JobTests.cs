@@ -59,8 +59,8 @@ public class JobTests
     public void StartShowsLoadingThenLevelSelect()
     {
         Load("MainMenu");
-        Click("Start");
-        Play("wait 1");
+        Play("mouse 0 2", "down", "wait 0.5", "up", "wait 1");
+        Assert.Equal(2, output.ToString().Split("sound Start").Length);
         Assert.True(Find("Loading").activeSelf);
         Play("wait 2");
         Assert.Equal(1, Application.loadedLevel);
@@ -146,6 +146,7 @@ public class JobTests
         Play("wait 3");
         Assert.True(Find("PoliceWindow").activeSelf);
         Assert.True(Find("GameOver").activeSelf);
+        Play("key Escape");
         Click("Restart");
         Play("wait 3");
         Assert.Equal(3, Application.loadedLevel);
@@ -159,7 +160,7 @@ public class JobTests
         Play("wait 99");
         Assert.False(Find("Key").activeSelf);
         Play("wait 1");
-        Assert.Contains("sound KeySound", output.ToString());
+        Assert.Equal(2, output.ToString().Split("sound KeySound").Length);
         DragThief(Find("Key").transform.position);
         Assert.True(Find("Out").activeSelf);
         Play("wait 6");
