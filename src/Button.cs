@@ -45,7 +45,7 @@ public class Button : MonoBehaviour
 
     void Update()
     {
-        var mousePos = uiCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+        var mousePos = uiCamera.ScreenToWorldPoint(Input.mousePosition);
         RaycastHit2D hit2D = Physics2D.Raycast(mousePos, Vector2.zero);
 
         State lastState = currState;

@@ -12,16 +12,13 @@ public class Transformmony_Script : MonoBehaviour
     public float YRight;
     public float YLeft;
 
-    Vector2 Pos1;
-
 	// Use this for initialization
 	void Start () 
     {
 
         x =    Random.Range(XLeft, XRigt);
         y = Random.Range(YLeft, YRight);
-        Pos1 = new Vector2(x, y);
-        transform.position = Pos1;
+        transform.position = new Vector2(x, y);
 	}
 	
 	// Update is called once per frame
