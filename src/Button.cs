@@ -150,7 +150,7 @@ public class Button : MonoBehaviour
                 GetComponent<AudioSource>().Play();
                 Time.timeScale = 1.0f;
                 PlayerPrefs.SetInt(LevelTags, 1);
-                StartCoroutine(NextL());
+                StartCoroutine(Next_Level());
                 break;
         }
         }
@@ -248,7 +248,7 @@ public class Button : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         Loading.SetActive(false);
     }
- IEnumerator NextL()
+ IEnumerator Next_Level()
     {
          yield return new WaitForSeconds(0.3f);
         Loading.SetActive(true);

@@ -82,7 +82,7 @@ public class GameControl_Script : MonoBehaviour
         if (Kill == true)
         {
           OnmouseDown_Script.dragging=false;
-          PoliceMan_Script.Police1 = false;
+          PoliceMan_Script.Chase = false;
             PoliceWindow.SetActive(true);
             GetComponent<AudioSource>().playOnAwake = false;
             GetComponent<AudioSource>().loop =false;
@@ -94,7 +94,7 @@ public class GameControl_Script : MonoBehaviour
     {
 
         yield return new WaitForSeconds(1f);
-        OnmouseDown_Script.police2=true;
+        OnmouseDown_Script.toPoliceWindow=true;
 
         
     }

@@ -5,7 +5,7 @@ public class OnmouseDown_Script : MonoBehaviour
 {
 
     public GameObject PoWindow;
-    public static bool police2;
+    public static bool toPoliceWindow;
     public static bool dragging;
     public int Coin;
     public int HighScore;
@@ -26,7 +26,7 @@ public class OnmouseDown_Script : MonoBehaviour
       transform.position = new Vector2(0.39f,-4.45f);
         lockkey = true;
         dragging = false;
-        police2 = false;
+        toPoliceWindow = false;
         win = false;
         HighScore = PlayerPrefs.GetInt(highScoreKey, 0);
 
@@ -42,7 +42,7 @@ public class OnmouseDown_Script : MonoBehaviour
         }
 
 
-        if (police2 == true)
+        if (toPoliceWindow == true)
         {
             PoWindow = GameObject.FindGameObjectWithTag("Police3");
             transform.position = Vector2.MoveTowards(transform.position, PoWindow.transform.position, 1.5f * Time.deltaTime);
@@ -80,7 +80,7 @@ public class OnmouseDown_Script : MonoBehaviour
     {
         if (other.gameObject.tag == "Police3")
         {
-            police2 = false;
+            toPoliceWindow = false;
             GameControl_Script.keyint = 0;
             StartCoroutine(Prison());
 
@@ -99,7 +99,7 @@ public class OnmouseDown_Script : MonoBehaviour
             Destroy(other.gameObject);
             Out.SetActive(true);
             win=true;
-            PoliceMan_Script.Police1 = false;
+            PoliceMan_Script.Chase = false;
             GameControl_Script.policeamony = false;
             dragging=false;
             
@@ -114,7 +114,7 @@ public class OnmouseDown_Script : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         audio1[2].GetComponent<AudioSource>().Play();
-        police2 = false;
+        toPoliceWindow = false;
         yield return new WaitForSeconds(0.1f);
         GameOver.SetActive(true);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class PoliceMan_Script : MonoBehaviour
 {
 
-    public static bool Police1 =true;
+    public static bool Chase =true;
     public float speedmovetowards;
 
     GameObject Thiefman;
@@ -14,7 +14,7 @@ public class PoliceMan_Script : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Police1 = true;
+        Chase = true;
         POLICETHIEF = true;
 
     }
@@ -22,7 +22,7 @@ public class PoliceMan_Script : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Police1 == true)
+        if (Chase == true)
         {
             Thiefman = GameObject.FindGameObjectWithTag("ThiefMan");
             transform.position = Vector2.MoveTowards(transform.position, Thiefman.transform.position, speedmovetowards * Time.deltaTime);
