@@ -186,7 +186,7 @@ public class Button : MonoBehaviour
                 spriteRenderer.color = pressedColor;
                 GetComponent<AudioSource>().Play();
                 Time.timeScale = 1;
-                GameControl_Script.Pausebool=true;
+                GameControl_Script.Resumed=true;
                 break;
         }
         }

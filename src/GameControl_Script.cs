@@ -21,11 +21,11 @@ public class GameControl_Script : MonoBehaviour
     public GameObject Pause;
 
     public static bool Kill;
-    public static int keyint=1;
+    public static int keyLeft=1;
     public float timeleft;
 
     public GameObject key;
-    public static bool Pausebool;
+    public static bool Resumed;
 
 
     public AudioSource KeySound;
@@ -33,10 +33,10 @@ public class GameControl_Script : MonoBehaviour
     void Start()
     {
         StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.BOTTOM);
-        Pausebool = false;
+        Resumed = false;
         policeamony=true;
         Kill = false;
-        keyint=1;
+        keyLeft=1;
     }
 
     // Update is called once per frame
@@ -48,16 +48,16 @@ public class GameControl_Script : MonoBehaviour
             Pause.SetActive(true);
 
         }
-         if (Pausebool ==true)
+         if (Resumed ==true)
         {
             Pause.SetActive(false);
-            Pausebool = false;
+            Resumed = false;
 
         }
 
         timeleft += 1.0f * Time.deltaTime;
 
-        if (timeleft >= 100 && keyint == 1 && !key.activeSelf)
+        if (timeleft >= 100 && keyLeft == 1 && !key.activeSelf)
         {
             KeySound.GetComponent<AudioSource>().Play();
             key.SetActive(true);

@@ -81,7 +81,7 @@ public class OnmouseDown_Script : MonoBehaviour
         if (other.gameObject.tag == "Police3")
         {
             toPoliceWindow = false;
-            GameControl_Script.keyint = 0;
+            GameControl_Script.keyLeft = 0;
             StartCoroutine(Prison());
 
         }
@@ -93,7 +93,7 @@ public class OnmouseDown_Script : MonoBehaviour
         else if (other.gameObject.tag == "Key" && lockkey == true)
         {
             PoliceMan_Script.POLICETHIEF = false;
-            GameControl_Script.keyint = 0;
+            GameControl_Script.keyLeft = 0;
             audio1[1].GetComponent<AudioSource>().playOnAwake = false;
             audio1[1].GetComponent<AudioSource>().loop = false;
             Destroy(other.gameObject);
