@@ -15,7 +15,7 @@ public class OnmouseDown_Script : MonoBehaviour
     public bool win;
     public GameObject Out;
     public AudioSource[] audio1;
-    public static bool lockkey;
+    public static bool canTakeKey;
 
     private string LeaderBoard = "YOUR_LEADERBOARD_ID";
     private string highScoreKey = "HighScoreKey";
@@ -24,7 +24,7 @@ public class OnmouseDown_Script : MonoBehaviour
     {
 
       transform.position = new Vector2(0.39f,-4.45f);
-        lockkey = true;
+        canTakeKey = true;
         dragging = false;
         toPoliceWindow = false;
         win = false;
@@ -90,9 +90,9 @@ public class OnmouseDown_Script : MonoBehaviour
             Coin = Coin + 100;
             audio1[0].GetComponent<AudioSource>().Play();
         }
-        else if (other.gameObject.tag == "Key" && lockkey == true)
+        else if (other.gameObject.tag == "Key" && canTakeKey == true)
         {
-            PoliceMan_Script.POLICETHIEF = false;
+            PoliceMan_Script.CanCatch = false;
             GameControl_Script.keyLeft = 0;
             audio1[1].GetComponent<AudioSource>().playOnAwake = false;
             audio1[1].GetComponent<AudioSource>().loop = false;

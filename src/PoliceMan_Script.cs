@@ -7,7 +7,7 @@ public class PoliceMan_Script : MonoBehaviour
     public float speedmovetowards;
 
     GameObject Thiefman;
-    public static bool POLICETHIEF;
+    public static bool CanCatch;
 
   
 
@@ -15,7 +15,7 @@ public class PoliceMan_Script : MonoBehaviour
     void Start()
     {
         Chase = true;
-        POLICETHIEF = true;
+        CanCatch = true;
 
     }
 
@@ -32,11 +32,11 @@ public class PoliceMan_Script : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (POLICETHIEF == true)
+        if (CanCatch == true)
         {
         if (other.gameObject.tag == "ThiefMan")
         {
-        OnmouseDown_Script.lockkey=false;
+        OnmouseDown_Script.canTakeKey=false;
 
             GameControl_Script.policeamony =false;
 
